@@ -4,7 +4,7 @@ using DG.Tweening;
 using UnityEngine;
 
 /// <summary>
-/// One fighter per player. During the Turn state it queues actions from input, then the battle flow
+/// One fighter per player. During the ActionSelection state it queues actions from input, then the battle flow
 /// resolves them slot by slot and health and status effects are applied.
 /// </summary>
 public class Character : MonoBehaviour
@@ -144,9 +144,9 @@ public class Character : MonoBehaviour
 
     public void AddActionToQueue(BattleActionType actionType)
     {
-        // Input is ignored outside the Turn state and once the queue holds
+        // Input is ignored outside the ActionSelection state and once the queue holds
         // Consts.NUM_ACTIONS_PER_TURN entries.
-        if (_battleManager.BattleState != BattleState.Turn) return;
+        if (_battleManager.BattleState != BattleState.ActionSelection) return;
         if (_queuedActions.Count >= Consts.NUM_ACTIONS_PER_TURN) return;
 
         // At most one dodge and one special per turn. The flags are released by ResetActions or by
@@ -175,7 +175,7 @@ public class Character : MonoBehaviour
     /// </summary>
     private void RemoveActionFromQueue()
     {
-        if (_battleManager.BattleState != BattleState.Turn) return;
+        if (_battleManager.BattleState != BattleState.ActionSelection) return;
         if (_queuedActions.Count <= 0) return;
         var tempLastActionIndex = _queuedActions.Count - 1;
         if (!_queuedActions[tempLastActionIndex].IsEnabled) return;
