@@ -163,8 +163,6 @@ namespace DG.Tweening
             return new Tweener(null, duration, () => tempStart = getter(), t => setter(tempStart + (endValue - tempStart) * t));
         }
 
-        public static int TotalPlayingTweens() => Playing.Count;
-
         /// <summary>Advances every playing tween; one whose target was destroyed is dropped, as in DOTween's safe mode.</summary>
         internal static void Update(float deltaTime)
         {
