@@ -315,6 +315,10 @@ public class Character : MonoBehaviour
             }
         }
 
+        // A thrown or pushed character is checked again when it lands, so the hits count once.
+        AttacksReceived.Clear();
+        GrabsReceived.Clear();
+
         if (_health < tempOldHealth)
         {
             // Losing more than 1 health plays the heavy sound and a 1.5x spark. A loss of exactly
