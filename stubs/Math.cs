@@ -16,9 +16,6 @@ namespace UnityEngine
             this.y = y;
         }
 
-        public static implicit operator Vector3(Vector2 value) => new Vector3(value.x, value.y);
-        public static implicit operator Vector2(Vector3 value) => new Vector2(value.x, value.y);
-        public override string ToString() => $"({x:0.00}, {y:0.00})";
     }
 
     [Serializable]
@@ -43,7 +40,6 @@ namespace UnityEngine
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
         public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
         public static Vector3 LerpUnclamped(Vector3 a, Vector3 b, float t) => a + (b - a) * t;
-        public override string ToString() => $"({x:0.00}, {y:0.00}, {z:0.00})";
     }
 
     /// <summary>Kept as Euler angles, which is all that the game's scripts set or tween.</summary>

@@ -70,7 +70,6 @@ namespace UnityEngine
 
         public override bool Equals(object other) => other is Object tempOther ? this == tempOther : other == null && !this;
         public override int GetHashCode() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
-        public override string ToString() => name;
     }
 
     public class GameObject : Object
