@@ -12,8 +12,8 @@ using UnityEngine.UI;
 public static class Host
 {
     public const float FRAME_TIME = 0.02f;
-    public const float PRESS_TIME = 0.1f;
-    public static readonly string[] Buttons = { "up", "down", "left", "right", "north", "south", "east", "west", "shoulder" };
+    private const float PRESS_TIME = 0.1f;
+    private static readonly string[] Buttons = { "up", "down", "left", "right", "north", "south", "east", "west", "shoulder" };
 
     /// <summary>A fresh game on the title scene, its first frame run.</summary>
     public static void Start()

@@ -187,7 +187,7 @@ public static class Scenes
         Set(tempBattleManager, "_spriteLibrary", tempSprites);
     }
 
-    public static string MaskSpriteName(string mask) => "mask_" + mask;
+    private static string MaskSpriteName(string mask) => "mask_" + mask;
 
     /// <summary>Each action's icon for every mask, the queue's state icons and the second tombstone.</summary>
     private static List<Sprite> ActionSprites()

@@ -25,31 +25,23 @@ namespace UnityEngine
 
         public static bool operator !=(Object a, Object b) => !(a == b);
 
+        /// <summary>Copies of GameObjects, which is all that the game's scripts instantiate.</summary>
         public static T Instantiate<T>(T original) where T : Object
         {
-            var tempSource = original as GameObject ?? ((Component)(object)original).gameObject;
-            return Pick(original, Engine.Copy(tempSource, null, tempSource.transform.position, null));
+            var tempSource = (GameObject)(Object)original;
+            return (T)(Object)Engine.Copy(tempSource, null, tempSource.transform.position, null);
         }
 
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
-            var tempSource = original as GameObject ?? ((Component)(object)original).gameObject;
-            return Pick(original, Engine.Copy(tempSource, parent, null, null));
+            return (T)(Object)Engine.Copy((GameObject)(Object)original, parent, null, null);
         }
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
         {
-            var tempSource = original as GameObject ?? ((Component)(object)original).gameObject;
-            var tempCopy = Engine.Copy(tempSource, parent, position, null);
+            var tempCopy = Engine.Copy((GameObject)(Object)original, parent, position, null);
             tempCopy.transform.rotation = rotation;
-            return Pick(original, tempCopy);
-        }
-
-        private static T Pick<T>(T original, GameObject copy) where T : Object
-        {
-            if (original is GameObject) return (T)(Object)copy;
-            var tempIndex = ((Component)(object)original).gameObject._components.IndexOf((Component)(object)original);
-            return (T)(Object)copy._components[tempIndex];
+            return (T)(Object)tempCopy;
         }
 
         public static void Destroy(Object target) => Engine.Destroy(target);

@@ -11,6 +11,9 @@ public static class Play
     public static Character C2 => Object.FindObjectsOfType<Character>()[1];
     public static BattleManager Battle => Object.FindObjectsOfType<BattleManager>()[0];
 
+    /// <summary>P1's platform and health, then P2's.</summary>
+    public static (int, int, int, int) State() => (C1.PlatformIndex, C1.Health, C2.PlatformIndex, C2.Health);
+
     public static void ToSelect()
     {
         Host.Start();

@@ -3,18 +3,16 @@ using Xunit;
 /// <summary>The rules the jobs rest on, at their edges. P1 starts on platform 1, P2 on 3.</summary>
 public class RuleTests
 {
-    private static (int, int, int, int) State() => (Play.C1.PlatformIndex, Play.C1.Health, Play.C2.PlatformIndex, Play.C2.Health);
-
     [Fact]
     public void AttacksReachTheEndPlatformsAndAThrowTowardAnEndStaysOnTheRow()
     {
         Play.ToBattle("luchador", "hacker");
         // P2's pillar hits P1 on platform 0, then on 2.
         Play.Turn("left right right", "west right west");
-        Assert.Equal((2, 3, 4, 5), State());
+        Assert.Equal((2, 3, 4, 5), Play.State());
         // P1's chair reaches P2 on platform 4; the piledriver from 3 throws P2 onto 4 again.
         Play.Turn("right west east", "south west west");
-        Assert.Equal((3, 3, 4, 2), State());
+        Assert.Equal((3, 3, 4, 2), Play.State());
     }
 
     [Fact]
@@ -33,7 +31,7 @@ public class RuleTests
         Play.ToBattle("luchador", "hacker");
         // P2's pillar hits P1 on 1; the jump onto 3 pushes P2 to 4 for 1, the jump onto 4 bounces back for 2.
         Play.Turn("up up south", "west west west");
-        Assert.Equal((3, 4, 4, 2), State());
+        Assert.Equal((3, 4, 4, 2), Play.State());
     }
 
     [Fact]
@@ -44,7 +42,7 @@ public class RuleTests
         Play.Turn("south north south", "right down south");
         Assert.Equal(2, Play.C2.Health);
         Play.Turn("right right east", "south south down");
-        Assert.Equal((3, 5, 4, 2), State());
+        Assert.Equal((3, 5, 4, 2), Play.State());
     }
 
     [Fact]
