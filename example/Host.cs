@@ -68,7 +68,8 @@ public static class Host
             switch (tempComponent)
             {
                 case SpriteRenderer tempRenderer when tempRenderer.enabled:
-                    tempScreen.AppendLine($"  {tempPath}: {Name(tempRenderer.sprite)} x={tempX}");
+                    var tempAngle = tempComponent.transform.rotation.eulerAngles.z;
+                    tempScreen.AppendLine($"  {tempPath}: {Name(tempRenderer.sprite)} x={tempX}" + (tempAngle != 0f ? $" angle={tempAngle:0}" : ""));
                     break;
                 case Image tempImage when tempImage.enabled:
                     var tempDissolve = tempImage.material ? string.Format(CultureInfo.InvariantCulture, " dissolve={0:0.00}", tempImage.material.GetFloat(Keys.DissolveAmount)) : "";

@@ -74,21 +74,21 @@ public class CommonGrab : BaseAction
             Sequence sequence = DOTween.Sequence();
 
             sequence
-                .Append(character.transform.DOJump(characterIntermediatePos, _hopHeight * 0.5f, 1, _hopDuration))
+                .Append(character.transform.DOJump(characterIntermediatePos, _hopHeight * 0.5f, 1, _hopDuration)
                 .SetEase(Ease.InCirc)
-                .OnStart(() => character.SpriteChanger.Change("grab"));
+                .OnStart(() => character.SpriteChanger.Change("grab")));
 
             // The second hop is in place, from the halfway point, with double height, before the
             // throw.
             sequence
-                .Append(character.transform.DOJump(characterIntermediatePos, _hopHeight * 2, 1, _hopDuration))
+                .Append(character.transform.DOJump(characterIntermediatePos, _hopHeight * 2, 1, _hopDuration)
                 .SetEase(Ease.InOutSine)
-                .OnStart(() => character.SpriteChanger.Change("attack_upward")); ;
+                .OnStart(() => character.SpriteChanger.Change("attack_upward"))); ;
 
             sequence
-                .Append(character.transform.DOJump(characterFinalPos, _hopHeight * 0.5f, 1, _hopDuration))
+                .Append(character.transform.DOJump(characterFinalPos, _hopHeight * 0.5f, 1, _hopDuration)
                 .SetEase(Ease.OutQuad)
-                .OnStart(() => character.SpriteChanger.Change("grab_throw"))
+                .OnStart(() => character.SpriteChanger.Change("grab_throw")))
                 .OnComplete(character.CheckForHurt);
 
             // If several grabs were received, the last one's throw platform wins.

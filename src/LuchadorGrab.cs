@@ -72,7 +72,7 @@ public class LuchadorGrab : CommonGrab
 			sequence.Append(character.transform.DOJump(originalPosition, _hopHeight * 0.5f, 1, _hopDuration).OnStart(() =>
 			{
 				character.SpriteChanger.Change("grab_throw");
-			}).SetEase(Ease.InCirc).OnComplete(character.CheckForHurt)).Join(_opponent.transform.DOJump(throwPosition, _thrownHeight, 1, _thrownDuration)).SetEase(Ease.InCirc).OnComplete(() => 
+			}).SetEase(Ease.InCirc).OnComplete(character.CheckForHurt)).Join(_opponent.transform.DOJump(throwPosition, _thrownHeight, 1, _thrownDuration).SetEase(Ease.InCirc)).OnComplete(() => 
 			{
 				_opponent.transform.localScale = new Vector3(_opponent.Direction, 1, 1);
 				_opponent.CheckForHurt();

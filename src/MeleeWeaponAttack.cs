@@ -52,7 +52,7 @@ public class MeleeWeaponAttack : MonoBehaviour
 
         seq.Append(
             transform
-                .DORotate(new Vector3(0f, 0f, followThroughAngle), _swingTime, RotateMode.Fast)
+                .DORotate(new Vector3(0f, 0f, followThroughAngle), _swingTime, RotateMode.FastBeyond360)
                 .SetEase(Ease.OutCubic)
         );
 

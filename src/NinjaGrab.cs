@@ -82,7 +82,7 @@ public class NinjaGrab : CommonGrab
 			{
 				character.SpriteChanger.Change("grab_throw");
 				character.transform.localScale = new Vector3(character.Direction, 1, 1);
-			}).SetEase(Ease.InCirc).OnComplete(character.CheckForHurt)).Join(_opponent.transform.DOJump(throwPosition, _thrownHeight, 1, _thrownDuration)).SetEase(Ease.InCirc).OnComplete(() => 
+			}).SetEase(Ease.InCirc).OnComplete(character.CheckForHurt)).Join(_opponent.transform.DOJump(throwPosition, _thrownHeight, 1, _thrownDuration).SetEase(Ease.InCirc)).OnComplete(() => 
 			{
 				_opponent.transform.localScale = new Vector3(_opponent.Direction, 1, 1);
 				_opponent.CheckForHurt();

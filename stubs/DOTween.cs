@@ -27,7 +27,8 @@ namespace DG.Tweening
 
     public enum RotateMode
     {
-        Fast
+        Fast,
+        FastBeyond360
     }
 
     public abstract class Tween
@@ -155,7 +156,8 @@ namespace DG.Tweening
     {
         internal static readonly List<Tween> Playing = new List<Tween>();
 
-        public static Sequence Sequence() => new Sequence();
+        /// <summary>A sequence eases its timeline linearly unless told otherwise; a tween's own ease is OutQuad.</summary>
+        public static Sequence Sequence() => new Sequence { _ease = Ease.Linear };
 
         public static Tweener To(Func<float> getter, Action<float> setter, float endValue, float duration)
         {
@@ -259,15 +261,28 @@ namespace DG.Tweening
 
         public static Tweener DOScale(this Transform target, float endValue, float duration) => target.DOScale(Vector3.one * endValue, duration);
 
+        /// <summary>Fast turns each angle the shortest way, within half a turn; FastBeyond360 turns by the difference as given.</summary>
         public static Tweener DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
         {
             var tempStart = Vector3.zero;
-            return new Tweener(target, duration, () => tempStart = target.rotation.eulerAngles,
+            var tempChange = Vector3.zero;
+            return new Tweener(target, duration, () =>
+                {
+                    tempStart = target.rotation.eulerAngles;
+                    tempChange = endValue - tempStart;
+                    if (mode == RotateMode.Fast) tempChange = new Vector3(Shortest(tempChange.x), Shortest(tempChange.y), Shortest(tempChange.z));
+                },
                 t =>
                 {
-                    var tempAngles = Vector3.LerpUnclamped(tempStart, endValue, t);
+                    var tempAngles = tempStart + tempChange * t;
                     target.rotation = Quaternion.Euler(tempAngles.x, tempAngles.y, tempAngles.z);
                 });
+        }
+
+        private static float Shortest(float angle)
+        {
+            angle %= 360f;
+            return angle > 180f ? angle - 360f : angle < -180f ? angle + 360f : angle;
         }
 
         /// <summary>Shakes around the start position with a strength that fades out, ending where it began.</summary>

@@ -1,5 +1,6 @@
 using System.Linq;
 using Xunit;
+using Object = UnityEngine.Object;
 
 public class BattleTests
 {
@@ -61,7 +62,9 @@ public class BattleTests
         Assert.True(Play.Shows("ActionQueue1/ActionBox0/icon: action_common_moveright"));
         Assert.True(Play.Shows("ActionQueue2/ActionBox0/icon: action_common_moveleft"));
         Assert.True(Play.Shows("ActionQueue1/ActionBox1/icon: ui_action_checkmark"));
-        Host.Run(10f);
+        var tempChairAngles = Play.Watch(() => Object.FindObjectsOfType<MeleeWeaponAttack>().Select(item => item.transform.rotation.eulerAngles.z).ToArray());
+        // P2's chair, facing left, sweeps its wide arc through angle 0 in front of P2, not the short way behind.
+        Assert.Contains(tempChairAngles.SelectMany(item => item), item => System.Math.Cos(item * System.Math.PI / 180) > 0.9);
         // The steps onto platform 2 bounced back; P1's next step took it into P2's chair, P2's defend blocked the punch.
         Assert.Equal((2, 4, 3, 5), (Play.C1.PlatformIndex, Play.C1.Health, Play.C2.PlatformIndex, Play.C2.Health));
         Assert.Equal((4, 5), (Pips(1), Pips(2)));

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using Object = UnityEngine.Object;
 
@@ -60,6 +61,19 @@ public static class Play
     {
         for (var i = 0; i < 500 && !condition(); i++) Host.Run(Host.FRAME_TIME);
         return condition();
+    }
+
+    /// <summary>Runs the 10 s that a turn takes and gives what the probe reads at each frame.</summary>
+    public static List<T> Watch<T>(Func<T> probe)
+    {
+        var tempReadings = new List<T>();
+        for (var i = 0; i < 500; i++)
+        {
+            Host.Run(Host.FRAME_TIME);
+            tempReadings.Add(probe());
+        }
+
+        return tempReadings;
     }
 
     /// <summary>The sounds played ("♪ name" lines) while the action runs.</summary>

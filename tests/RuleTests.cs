@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 /// <summary>The rules the jobs rest on, at their edges. P1 starts on platform 1, P2 on 3.</summary>
@@ -50,7 +51,11 @@ public class RuleTests
     {
         Play.ToBattle("themask", "luchador");
         // P1 steps next to P2 and grabs it while it defends: thrown from 3 to 4 for the grab's 1 damage.
-        Play.Turn("right east south", "south south south");
+        Play.Queue(Play.P1, "right east south");
+        Play.Queue(Play.P2, "south south south");
+        var tempPoses = Play.Watch(() => Host.Screen().Split('\n').Single(item => item.Contains("Character1/Sprites/Body:")).Trim().Split(' ')[1]);
         Assert.Equal((4, 4), (Play.C2.PlatformIndex, Play.C2.Health));
+        // The grab shows its hop, its lift and its throw, each in its own pose.
+        Assert.Equal(new[] { "body_grab", "body_attack_upward", "body_grab_throw" }, tempPoses.Distinct().SkipWhile(item => item != "body_grab").Take(3));
     }
 }
