@@ -88,7 +88,7 @@ public class PyromancerSpecial : BaseAction
             // Travel is _maxRange * SHOOT_DISTANCE, here 2 * 0.9 = 1.8 units, which is independent
             // of platform width.
             obj
-                .DOMoveX(itemObject.transform.position.x + character.Direction * _maxRange * SHOOT_DISTANCE, 1f)
+                .DOMoveX(itemObject.transform.position.x + character.Direction * _maxRange * SHOOT_DISTANCE, SHOOT_DURATION)
                 .OnComplete(() =>
                 {
                     // cleanup
@@ -101,7 +101,7 @@ public class PyromancerSpecial : BaseAction
         // Hurt is checked after the hop, not after the flame, so it does not depend on the item
         // prefab being found.
         character.transform
-            .DOJump(character.transform.position, 0.5f, 1, HOP_DURATION)
+            .DOJump(character.transform.position, HOP_HEIGHT, 1, HOP_DURATION)
             .SetEase(Ease.InCirc)
             .OnComplete(character.CheckForHurt);
     }

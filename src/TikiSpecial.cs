@@ -86,7 +86,7 @@ public class TikiSpecial : BaseAction
         // Hurt is checked after the hop, not after the dart, so it does not wait for the
         // projectile to land.
         character.transform
-            .DOJump(character.transform.position, 0.5f, 1, HOP_DURATION)
+            .DOJump(character.transform.position, HOP_HEIGHT, 1, HOP_DURATION)
             .SetEase(Ease.InCirc)
             .OnComplete(character.CheckForHurt);
     }
