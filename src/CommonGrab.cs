@@ -83,7 +83,7 @@ public class CommonGrab : BaseAction
             sequence
                 .Append(character.transform.DOJump(characterIntermediatePos, _hopHeight * 2, 1, _hopDuration)
                 .SetEase(Ease.InOutSine)
-                .OnStart(() => character.SpriteChanger.Change("attack_upward"))); ;
+                .OnStart(() => character.SpriteChanger.Change("attack_upward")));
 
             sequence
                 .Append(character.transform.DOJump(characterFinalPos, _hopHeight * 0.5f, 1, _hopDuration)

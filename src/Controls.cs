@@ -63,14 +63,11 @@ public class Controls : MonoBehaviour
 
     internal Image GetIconImage(string name)
     {
-        return ObjectUtils.GetChildByName<Image>(ObjectUtils.GetChildByName(gameObject, name), "icon")
-            .GetComponent<Image>();
+        return ObjectUtils.GetChildByName<Image>(ObjectUtils.GetChildByName(gameObject, name), "icon");
     }
 
     internal Sprite GetIconByAction(BattleActionType action)
     {
-        // This result is discarded; the next line performs the same lookup and returns it.
-        _spriteLibrary.GetByName(_character.ActionMap[action]?.IconName);
         return _spriteLibrary.GetByName(_character.ActionMap[action]?.IconName);
     }
 
