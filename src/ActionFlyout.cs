@@ -66,8 +66,8 @@ public class ActionFlyout
         // 0.5 and 2, so scale 0.5.
         float xRatio = SPRITE_DIMENSIONS.x / spriteWidth;
         float yRatio = SPRITE_DIMENSIONS.y / spriteHeight;
-        float viewYRatio = Mathf.Min(xRatio, yRatio);
+        float fitRatio = Mathf.Min(xRatio, yRatio);
 
-        _spriteRenderer.transform.localScale = new Vector3(viewYRatio, viewYRatio, 1f);
+        _spriteRenderer.transform.localScale = new Vector3(fitRatio, fitRatio, 1f);
     }
 }

@@ -45,8 +45,8 @@ public class HackerDefend : CommonDefend
             if (itemReference != null)
             {
                 var itemObject = Object.Instantiate(itemReference);
-                var itemScript = itemObject.GetComponent<SpriteRenderer>();
-                itemScript.sprite = character.SpriteLibrary.GetByName(IconName);
+                var spriteRenderer = itemObject.GetComponent<SpriteRenderer>();
+                spriteRenderer.sprite = character.SpriteLibrary.GetByName(IconName);
 
                 // The shield sits one world unit ahead in the facing direction.
                 itemObject.transform.position = new Vector3(character.transform.position.x + character.Direction, 0, 0);

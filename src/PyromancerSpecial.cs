@@ -84,10 +84,10 @@ public class PyromancerSpecial : BaseAction
 
             // The flame is parented to the shield, so destroying the shield when the move ends
             // also removes the flame.
-            Transform obj = GameObject.Instantiate<GameObject>(character.GameObjectLibrary.GetByName("vfx_flamethrower"), itemObject.transform.position, Quaternion.identity, itemObject.transform).transform;
+            Transform flame = GameObject.Instantiate<GameObject>(character.GameObjectLibrary.GetByName("vfx_flamethrower"), itemObject.transform.position, Quaternion.identity, itemObject.transform).transform;
             // Travel is _maxRange * SHOOT_DISTANCE, here 2 * 0.9 = 1.8 units, which is independent
             // of platform width.
-            obj
+            flame
                 .DOMoveX(itemObject.transform.position.x + character.Direction * _maxRange * SHOOT_DISTANCE, SHOOT_DURATION)
                 .OnComplete(() =>
                 {
