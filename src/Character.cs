@@ -96,9 +96,8 @@ public class Character : MonoBehaviour
         PlatformIndex = playerIndex == 0
             ? Consts.PLAYER_1_START_INDEX
             : Consts.PLAYER_2_START_INDEX;
-        var tempPlayerPosition = _platforms[PlatformIndex];
         // Only the platform's x is used; y is pinned to 0.
-        transform.position = new Vector3(tempPlayerPosition.transform.position.x, 0.0f);
+        transform.position = new Vector3(_platforms[PlatformIndex].transform.position.x, 0.0f);
         // Must come after the hit lists, SpriteChanger and _platforms are set, because
         // ReturnToIdle uses all of them.
         ReturnToIdle();

@@ -75,15 +75,12 @@ public class CursorPlacement : MonoBehaviour
     {
         GameManager.Instance.SoundManager.PlaySound("sfx_cursor_move");
 
-        var tempCurrentMask = _currentMaskIndex;
-
         // The dominant stick axis decides. Equal magnitudes count as vertical.
         if (Mathf.Abs(direction.y) >= Mathf.Abs(direction.x))
-            tempCurrentMask = HandleVerticalMovement(direction.y);
+            _currentMaskIndex = HandleVerticalMovement(direction.y);
         else
-            tempCurrentMask = HandleHorizontalMovement(direction.x);
+            _currentMaskIndex = HandleHorizontalMovement(direction.x);
 
-        _currentMaskIndex = tempCurrentMask;
         MoveCursor(_currentMaskIndex);
         _characterMask.sprite = _masks[_currentMaskIndex].GetComponent<Image>().sprite;
         _maskHoverText.UpdateText(_masks[_currentMaskIndex].name.ToLower());
